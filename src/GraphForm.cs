@@ -153,18 +153,18 @@ namespace PokerLogger {
 			// Closes the datastream.
 			dr.Close();
 			// Set the fill style of the x- and yaxis.
-			z1.GraphPane.AxisFill = new Fill( Color.White, Color.LightGoldenrodYellow, 45.0f);
+			z1.GraphPane.Chart.Fill = new Fill( Color.White, Color.LightGoldenrodYellow, 45.0f);
 			// Sets titles.
-			z1.GraphPane.Title = frmParent.LangDefinition.GetValue("miFormCurve");
+			z1.GraphPane.Title.Text = frmParent.LangDefinition.GetValue("miFormCurve");
 			// Y values are a running total of sum(endvalue) − sum(chipvalue) per datestamp, taken
 			// in the order the reader returns the rows. A zero point six hours before the first
 			// date starts the line. For example, (chip 100, end 150) then (200, 120) gives the
 			// points 0, +50, −30. With no rows the curve has no points. This title is a fixed
 			// string, not a language key.
-			z1.GraphPane.YAxis.Title = "+/-";
+			z1.GraphPane.YAxis.Title.Text = "+/-";
 			// X values are ZedGraph XDate numbers, so the Date axis type set below is what makes
 			// them display as dates.
-			z1.GraphPane.XAxis.Title = frmParent.LangDefinition.GetValue("lblGameDate");
+			z1.GraphPane.XAxis.Title.Text = frmParent.LangDefinition.GetValue("lblGameDate");
 			// Use date on x-axis.
 			z1.GraphPane.XAxis.Type = AxisType.Date;
 			// Creates the list on the graph.
@@ -172,9 +172,9 @@ namespace PokerLogger {
 			// Sets line width between the dots.
 			myCurve.Line.Width = 1.6F;
 			//Sets grid x.
-			z1.GraphPane.XAxis.IsShowGrid = true;
+			z1.GraphPane.XAxis.MajorGrid.IsVisible = true;
 			//Sets grid y.
-			z1.GraphPane.YAxis.IsShowGrid = true;
+			z1.GraphPane.YAxis.MajorGrid.IsVisible = true;
 			// Updates the y-axis autoscaling on the graph.
 			z1.AxisChange();
 			// Updates the graph.

@@ -790,12 +790,11 @@ namespace PokerLogger
 					dtpBank.Text = rs[2].ToString();
 					txtBankValue.Text = rs[3].ToString();
 					txtBankRate.Text = rs[4].ToString();
-					// Client ids map to combo positions as id - 1, so client 3 selects index 2.
-					// This holds only while the combo lists clients in id order from 1 with no
-					// gaps.
-					cmbBankClient.SelectedIndex = Convert.ToInt32(rs[5])-1;
+					// The client is the combo item that starts with "<id>: ", as HistoryForm_Load
+					// builds them.
+					cmbBankClient.SelectedIndex = cmbBankClient.FindString(rs[5].ToString() + ": ");
 				} else {
-					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrNoFieldID") + " " + id + ".", frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrFieldID") + " " + id + ".", frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				rs.Close();
 				
@@ -813,10 +812,10 @@ namespace PokerLogger
 				}
 
 				if (rs.Read()) {
-					// Game type, client, table count, table size and limit are stored 1-based, so
-					// each is shifted down by one to become a combo index.
+					// Game type, table count, table size and limit are stored 1-based, so each is
+					// shifted down by one to become a combo index. The client is found by its id.
 					cmbGameType.SelectedIndex = Convert.ToInt32(rs[1])-1;
-					cmbGameClient.SelectedIndex = Convert.ToInt32(rs[2])-1;
+					cmbGameClient.SelectedIndex = cmbGameClient.FindString(rs[2].ToString() + ": ");
 					txtGameChipValue.Text = rs[3].ToString();
 					txtGameEndValue.Text = rs[4].ToString();
 					dtpGame.Text = rs[5].ToString();
@@ -832,7 +831,7 @@ namespace PokerLogger
 					dtpGameTimeStop.Text = rs[12].ToString();
 					txtGameComment.Text = rs[13].ToString();
 				} else {
-					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrNoFieldID") + " " + id + ".", frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrFieldID") + " " + id + ".", frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				rs.Close();
 
@@ -852,7 +851,7 @@ namespace PokerLogger
 				if (rs.Read()) {
 					txtClientsName.Text = rs[0].ToString();
 				} else {
-					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrNoFieldID") + " " + id + ".", frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrFieldID") + " " + id + ".", frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				rs.Close();
 			}
@@ -988,7 +987,7 @@ namespace PokerLogger
 					smallblind = Convert.ToDouble(txtGameSmallBlind.Text.Replace(".",","));
 					bigblind = Convert.ToDouble(txtGameBigBlind.Text.Replace(".",","));
 				} catch (Exception) {
-					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrFieldValues"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(frmParent.LangDefinition.GetValue("msgCheckFieldValues"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
 

@@ -1423,7 +1423,7 @@ namespace PokerLogger {
 			if((ol = hk.GetValue("BigBlind"))!=null)
 				this.txtBigBlind.Text = ol.ToString();
 
-			if((ol = hk.GetValue("DbInterface"))!=null) {// Use database settings recieved from register
+			if((ol = hk.GetValue("DBInterface"))!=null) {// Use database settings recieved from register
 				string dbinterface = ol.ToString();
 				if(dbinterface.CompareTo("MySQL")==0) {
 					setDB("MySQL");
@@ -2095,9 +2095,10 @@ namespace PokerLogger {
 						sqlRow += "'"+fixTimeFormat(dt.Hour.ToString()) + ":"+ fixTimeFormat(dt.Minute.ToString())+"'";
 						usedField = true;
 					} else if(!(mode==1 && splittxt[i].CompareTo("gid")==0)) {
-						// Every value is written as a quoted string with '.' turned into ',', the
-						// decimal form the export produced with a comma-decimal culture.
-						sqlRow += "'"+EscapeSql(splittxt2[i].Replace(".", ","))+"'";
+						// Every value is written as a quoted string with ',' turned into '.', so a
+						// decimal that the export wrote in a comma-decimal culture reaches SQL with
+						// the decimal point.
+						sqlRow += "'"+EscapeSql(splittxt2[i].Replace(",", "."))+"'";
 						usedField = true;
 					}
 					if(usedField && i<(splittxt2.Length-2))
@@ -2218,7 +2219,7 @@ namespace PokerLogger {
 				for(int i=0;i<splittxt2.Length-1;i++) {
 					bool usedField = false;
 					if(!(mode==1 && splittxt[i].CompareTo("bid")==0)) {
-						sqlRow += "'"+EscapeSql(splittxt2[i].Replace(".", ","))+"'";
+						sqlRow += "'"+EscapeSql(splittxt2[i].Replace(",", "."))+"'";
 						usedField = true;
 					}
 					if(usedField && i<(splittxt2.Length-2))

@@ -275,7 +275,7 @@ namespace PokerLogger
 								// Only the bare file name is kept.
 								// cmbLangFilename_SelectedIndexChanged and butSave_Click put the
 								// lang folder back in front of it.
-								cmbLangFilename.Items.Add(langFile.Substring(langFile.LastIndexOf("\\") +1));
+								cmbLangFilename.Items.Add(System.IO.Path.GetFileName(langFile));
 								// Once the file is accepted, the rest of it is not read.
 								break;
 							}
@@ -770,6 +770,10 @@ namespace PokerLogger
 			item.SubItems.Add("Didn't find any field with ID");
 			item.SubItems.Add("");
 				lwTranslations.Items.Add(item);
+			item = new ListViewItem("msgErrLangDef");
+			item.SubItems.Add("is not a language definition of this program.");
+			item.SubItems.Add("");
+			lwTranslations.Items.Add(item);
 
 			// This has to run after the columns are added above, because UseLanguageDefinition
 			// indexes Columns[0], [1] and [2].
