@@ -787,7 +787,7 @@ namespace PokerLogger
 					// UseLanguageDefinition adding deposit first (index 0) and withdraw second
 					// (index 1).
 					cmbBankType.SelectedIndex = Convert.ToInt32(rs[1]);
-					dtpBank.Text = rs[2].ToString();
+					dtpBank.Value = Convert.ToDateTime(rs[2].ToString());
 					txtBankValue.Text = rs[3].ToString();
 					txtBankRate.Text = rs[4].ToString();
 					// The client is the combo item that starts with "<id>: ", as HistoryForm_Load
@@ -818,7 +818,7 @@ namespace PokerLogger
 					cmbGameClient.SelectedIndex = cmbGameClient.FindString(rs[2].ToString() + ": ");
 					txtGameChipValue.Text = rs[3].ToString();
 					txtGameEndValue.Text = rs[4].ToString();
-					dtpGame.Text = rs[5].ToString();
+					dtpGame.Value = Convert.ToDateTime(rs[5].ToString());
 					cmbGameNumTables.SelectedIndex = Convert.ToInt32(rs[6])-1;
 					// A missing table size selects index 6, which is the "7" entry in
 					// cmbGameTableSize.
@@ -827,8 +827,8 @@ namespace PokerLogger
 					txtGameSmallBlind.Text = rs[8].ToString();
 					txtGameBigBlind.Text = rs[9].ToString();
 					cmbGameLimit.SelectedIndex = Convert.ToInt32(rs[10])-1;
-					dtpGameTimeStart.Text = rs[11].ToString();
-					dtpGameTimeStop.Text = rs[12].ToString();
+					dtpGameTimeStart.Value = Convert.ToDateTime(rs[11].ToString());
+					dtpGameTimeStop.Value = Convert.ToDateTime(rs[12].ToString());
 					txtGameComment.Text = rs[13].ToString();
 				} else {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrFieldID") + " " + id + ".", frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -2137,11 +2137,11 @@ namespace PokerLogger {
 		}
 
 		private void lblTimeStart_Click(object sender, System.EventArgs e) {
-			this.dtpTimeStart.Text = DateTime.Now.Hour.ToString()+":"+DateTime.Now.Minute.ToString();
+			this.dtpTimeStart.Value = Convert.ToDateTime(DateTime.Now.Hour.ToString()+":"+DateTime.Now.Minute.ToString());
 		}
 
 		private void lblTimeStop_Click(object sender, System.EventArgs e) {
-			this.dtpTimeStop.Text = DateTime.Now.Hour.ToString()+":"+DateTime.Now.Minute.ToString();
+			this.dtpTimeStop.Value = Convert.ToDateTime(DateTime.Now.Hour.ToString()+":"+DateTime.Now.Minute.ToString());
 		}
 
 		/// <summary>
