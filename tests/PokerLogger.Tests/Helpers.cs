@@ -76,6 +76,7 @@ namespace PokerLogger.Tests {
 	/// </summary>
 	public static class Db {
 		public const string Database = "poker_test";
+		public static readonly string LangFolder = Path.Combine(Application.StartupPath, "lang");
 
 		public static void Reset() {
 			Exec("DELETE FROM clients");
@@ -108,7 +109,7 @@ namespace PokerLogger.Tests {
 			RegistryKey software = Registry.CurrentUser.CreateSubKey("Software");
 			if(software.OpenSubKey("Poker") != null)
 				software.DeleteSubKeyTree("Poker");
-			foreach(string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "lang")))
+			foreach(string file in Directory.GetFiles(LangFolder))
 				File.Delete(file);
 		}
 

@@ -6,8 +6,6 @@ using Xunit;
 
 namespace PokerLogger.Tests {
 	public class StartTests {
-		private static readonly string LangFolder = Path.Combine(Application.StartupPath, "lang");
-
 		[Fact]
 		public void FirstStartShowsEnglishTextsAndAsksForADatabase() {
 			if(Program.RunInOwnProcess(this)) return;
@@ -45,7 +43,7 @@ namespace PokerLogger.Tests {
 		public void SavedTranslationIsOfferedAndStaysChosenAfterRestart() {
 			if(Program.RunInOwnProcess(this)) return;
 			Db.ClearSettings();
-			File.WriteAllText(Path.Combine(LangFolder, "Other.xml"), "<LanguageDefinition AppName=\"PokerLogger\" Language=\"Other\"><Translation><Object>miFile</Object><Value>X</Value></Translation></LanguageDefinition>");
+			File.WriteAllText(Path.Combine(Db.LangFolder, "Other.xml"), "<LanguageDefinition AppName=\"PokerLogger\" Language=\"Other\"><Translation><Object>miFile</Object><Value>X</Value></Translation></LanguageDefinition>");
 			List<string> messages;
 			MainForm main = Db.Start(out messages);
 
@@ -57,7 +55,7 @@ namespace PokerLogger.Tests {
 			rows.Items.Cast<ListViewItem>().Single(row => row.Text == "miFile").SubItems[2].Text = "Arkiv";
 			// The save dialog offers Svenska.xml in the lang folder.
 			Dialogs.Answer(() => Priv.Call(editor, "butSave_Click"), (string)null);
-			Assert.True(File.Exists(Path.Combine(LangFolder, "Svenska.xml")));
+			Assert.True(File.Exists(Path.Combine(Db.LangFolder, "Svenska.xml")));
 
 			main = Db.Start(out messages);
 			MenuItem svenska = Priv.Get<MenuItem>(main, "miLanguage").MenuItems.Cast<MenuItem>().Single(item => item.Text == "Svenska");
