@@ -1113,8 +1113,9 @@ namespace PokerLogger {
 		public void ReloadLanguageDefinition(string filename) {
 			foreach(MenuItem mi in this.LangMenuItems) {
 				// The file is reloaded only when it is the language currently checked, so editing
-				// another language file does not change the interface.
-				if(mi.Checked && this.LangFilenames[this.LangMenuItems.IndexOf(mi)].ToString().Equals(filename)) {
+				// another language file does not change the interface. The names are compared as
+				// full paths, as the list and the save dialog may write the same file differently.
+				if(mi.Checked && Path.GetFullPath(this.LangFilenames[this.LangMenuItems.IndexOf(mi)].ToString()).Equals(Path.GetFullPath(filename))) {
 					this.LoadLanguageDefinition(filename);
 					break;
 				}

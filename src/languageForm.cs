@@ -912,13 +912,14 @@ namespace PokerLogger
 			// of moving focus.
 			if(e.KeyChar == 9) // TAB
 			{
-				// Marking the key as handled keeps the tab character out of the translation text.
+				// Marking the key as handled keeps the tab out of the text box on Windows; under Mono
+				// it is already in Text here.
 				e.Handled = true;	
 				if(lwTranslations.SelectedItems.Count == 1)
 				{
-					// The typed text is stored in the translation column before the selection
-					// moves.
-					lwTranslations.SelectedItems[0].SubItems[2].Text = txtObjTranslation.Text;
+					// The typed text, without tab characters, is stored in the translation column
+					// before the selection moves.
+					lwTranslations.SelectedItems[0].SubItems[2].Text = txtObjTranslation.Text.Replace("\t", "");
 					ListView.SelectedIndexCollection indexCol = lwTranslations.SelectedIndices;
 					int index = indexCol[0];
 					index += 1;

@@ -23,7 +23,9 @@ namespace PokerLogger.Tests {
 			Timer timer = new Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate {
-				foreach(Form form in Application.OpenForms) {
+				// The newest dialog first: a file dialog's overwrite question opens over it.
+				for(int i = Application.OpenForms.Count - 1; i >= 0; i--) {
+					Form form = Application.OpenForms[i];
 					if(!form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
 						continue;
 					if(form.GetType().Name == "MessageBoxForm") {
@@ -34,7 +36,8 @@ namespace PokerLogger.Tests {
 						string name = (string)queue.Dequeue();
 						if(name != null)
 							((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = name;
-						((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+						// Clicked after this tick, so that the timer goes on to answer a question the click asks.
+						form.BeginInvoke((MethodInvoker)((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick);
 					}
 					return;
 				}
