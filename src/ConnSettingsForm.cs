@@ -429,6 +429,7 @@ namespace PokerLogger {
 					OdbcConnection db = new OdbcConnection(connectionString);
 					// Open connection.
 					db.Open();
+					db.Close();
 				}
 				catch (Exception execpTest) {
 					// Connection failed.

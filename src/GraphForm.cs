@@ -60,7 +60,7 @@ namespace PokerLogger {
 			this.z1.Name = "z1";
 			this.z1.PanButtons = System.Windows.Forms.MouseButtons.Left;
 			this.z1.PanButtons2 = System.Windows.Forms.MouseButtons.Middle;
-			this.z1.PanModifierKeys = System.Windows.Forms.Keys.Home;
+			this.z1.PanModifierKeys = System.Windows.Forms.Keys.Control;
 			this.z1.PanModifierKeys2 = System.Windows.Forms.Keys.None;
 			this.z1.PointDateFormat = "g";
 			this.z1.PointValueFormat = "G";

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using System.Globalization;
 
 namespace PokerLogger
 {
@@ -712,6 +713,7 @@ namespace PokerLogger
 					rs = frmParent.getdbConnection().executeSelectQuery(strSQL);
 				} catch (Exception ex) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": \r\n" + ex.Message, frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 
 				listBoxHistory.Items.Clear();
@@ -732,6 +734,7 @@ namespace PokerLogger
 					rs = frmParent.getdbConnection().executeSelectQuery(strSQL);
 				} catch (Exception ex) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": \r\n" + ex.Message, frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 
 				listBoxHistory.Items.Clear();
@@ -752,6 +755,7 @@ namespace PokerLogger
 					rs = frmParent.getdbConnection().executeSelectQuery(strSQL);
 				} catch (Exception ex) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": \r\n" + ex.Message, frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 
 				listBoxHistory.Items.Clear();
@@ -766,6 +770,7 @@ namespace PokerLogger
 		/// * are fixed by the table layout, so reordering columns breaks this mapping.
 		/// </summary>
 		private void listBoxHistory_SelectedIndexChanged(object sender, System.EventArgs e) {
+			if (listBoxHistory.SelectedIndex == -1) return;
 			if (tabHistory.SelectedTab.Name.CompareTo("tpBankTrans") == 0) {
 				if (!frmParent.getdbConnection().isConnected()) frmParent.getdbConnection().connect();
 
@@ -780,6 +785,7 @@ namespace PokerLogger
 					rs = frmParent.getdbConnection().executeSelectQuery(strSQL);
 				} catch (Exception ex) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": \r\n" + ex.Message, frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 
 				if (rs.Read()) {
@@ -809,6 +815,7 @@ namespace PokerLogger
 					rs = frmParent.getdbConnection().executeSelectQuery(strSQL);
 				} catch (Exception ex) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": \r\n" + ex.Message, frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 
 				if (rs.Read()) {
@@ -846,6 +853,7 @@ namespace PokerLogger
 					rs = frmParent.getdbConnection().executeSelectQuery(strSQL);
 				} catch (Exception ex) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": \r\n" + ex.Message, frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 
 				if (rs.Read()) {
@@ -868,16 +876,15 @@ namespace PokerLogger
 				strId = listBoxHistory.SelectedItem.ToString().Substring (listBoxHistory.SelectedItem.ToString().IndexOf("ID: ")+4);
 
 				int type = cmbBankType.SelectedIndex;
-				// Keeps the first 10 characters of the culture-formatted date and time. With a
-				// yyyy-MM-dd culture this is the date alone, for example "2010-01-05".
-				string datestamp = Convert.ToString(dtpBank.Value).Substring (0,10);
+				// The date alone in the database's form, for example "2010-01-05".
+				string datestamp = dtpBank.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 				double transvalue = 0, rate = 0;
 				try {
-					// Points become commas before parsing with the current culture, so "12.5" and
-					// "12,5" both parse as 12.5 under a comma-decimal culture. The UPDATE below
-					// turns commas back into points, so SQL receives "12.5".
-					transvalue = Convert.ToDouble(txtBankValue.Text.Replace(".",","));
-					rate = Convert.ToDouble(txtBankRate.Text.Replace(".",","));
+					// Commas become points before parsing with the invariant culture, so "12.5" and
+					// "12,5" both parse as 12.5 under any culture. The UPDATE below turns commas
+					// back into points, so SQL receives "12.5".
+					transvalue = Convert.ToDouble(txtBankValue.Text.Replace(",","."), CultureInfo.InvariantCulture);
+					rate = Convert.ToDouble(txtBankRate.Text.Replace(",","."), CultureInfo.InvariantCulture);
 				} catch (Exception) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgCheckFieldValues"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
@@ -925,7 +932,7 @@ namespace PokerLogger
 				} catch (Exception ex) {
 					// An error message containing "Unknown column" is reported as an old database
 					// layout; any other failure gets the generic query error.
-					if (ex.Message.IndexOf("Unknown column") > 0) MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrOldDB"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					if (ex.Message.IndexOf("Unknown column") >= 0) MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrOldDB"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					else MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrWhileExecutingQuery"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
@@ -938,8 +945,9 @@ namespace PokerLogger
 				strId = listBoxHistory.SelectedItem.ToString().Substring (listBoxHistory.SelectedItem.ToString().IndexOf("ID: ")+4);
 				
 				// The type code is the first character of the combo text, as in "3: Normal -
-				// Omaha" giving 3. This works only while codes stay single digits.
-				int type = Convert.ToInt32(cmbGameType.Text.Substring(0,1));
+				// Omaha" giving 3. This works only while codes stay single digits. It and the
+				// other combo codes are parsed in the try below.
+				int type = 0;
 				
 				int client = 0;
 				if (cmbGameClient.Text.IndexOf(":") == -1) {	// New client, insert into database
@@ -965,27 +973,30 @@ namespace PokerLogger
 
 				// The limit code is read the same way from the leading digit, for example "2: Pot
 				// Limit" gives 2.
-				int gamelimit = Convert.ToInt32(cmbGameLimit.Text.Substring(0,1));
+				int gamelimit = 0;
 
-				string datestamp = Convert.ToString(dtpGame.Value).Substring (0,10);
+				string datestamp = dtpGame.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 				// Commas in the comment become points, and single quotes are doubled for the SQL
 				// literal.
 				string comment = txtGameComment.Text.Replace(",", ".").Replace("'", "''");
-				int numtables = Convert.ToInt32(cmbGameNumTables.Text);
 				// Table count and table size are stored as the plain numbers shown in their
 				// combos, not as indexes.
-				int tablesize = Convert.ToInt32(cmbGameTableSize.Text);
+				int numtables = 0, tablesize = 0;
 				double chipvalue=0, endvalue=0, smallblind=0, bigblind=0;
 				string timestart="", timestop="";
 				try {
-					chipvalue = Convert.ToDouble(txtGameChipValue.Text.Replace(".",","));
-					endvalue = Convert.ToDouble(txtGameEndValue.Text.Replace(".",","));
+					type = Convert.ToInt32(cmbGameType.Text.Substring(0,1));
+					gamelimit = Convert.ToInt32(cmbGameLimit.Text.Substring(0,1));
+					numtables = Convert.ToInt32(cmbGameNumTables.Text);
+					tablesize = Convert.ToInt32(cmbGameTableSize.Text);
+					chipvalue = Convert.ToDouble(txtGameChipValue.Text.Replace(",","."), CultureInfo.InvariantCulture);
+					endvalue = Convert.ToDouble(txtGameEndValue.Text.Replace(",","."), CultureInfo.InvariantCulture);
 					// The start and stop times are taken as the pickers' "HH:mm" text, such as
 					// "21:30".
 					timestart = dtpGameTimeStart.Text;
 					timestop = dtpGameTimeStop.Text;
-					smallblind = Convert.ToDouble(txtGameSmallBlind.Text.Replace(".",","));
-					bigblind = Convert.ToDouble(txtGameBigBlind.Text.Replace(".",","));
+					smallblind = Convert.ToDouble(txtGameSmallBlind.Text.Replace(",","."), CultureInfo.InvariantCulture);
+					bigblind = Convert.ToDouble(txtGameBigBlind.Text.Replace(",","."), CultureInfo.InvariantCulture);
 				} catch (Exception) {
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgCheckFieldValues"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
@@ -1009,7 +1020,7 @@ namespace PokerLogger
 				try {
 					frmParent.getdbConnection().executeQuery(strSQL);
 				} catch (Exception ex) {
-					if (ex.Message.IndexOf("Unknown column") > 0) MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrOldDB"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					if (ex.Message.IndexOf("Unknown column") >= 0) MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrOldDB"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					else MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrWhileExecutingQuery"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
@@ -1028,7 +1039,7 @@ namespace PokerLogger
 				try {
 					frmParent.getdbConnection().executeQuery(strSQL);
 				} catch (Exception ex) {
-					if (ex.Message.IndexOf("Unknown column") > 0) MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrOldDB"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					if (ex.Message.IndexOf("Unknown column") >= 0) MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrOldDB"), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					else MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrWhileExecutingQuery") + "\r\n" + ex.ToString(), frmParent.LangDefinition.GetValue("miHistory"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
@@ -1068,8 +1079,9 @@ namespace PokerLogger
 			// With two or more items checked, Yes deletes only the selected entry and No deletes
 			// every checked entry. With zero or one item checked, only the selected entry is
 			// deleted.
+			DialogResult drChoice = DialogResult.Yes;
 			if (listBoxHistory.CheckedItems.Count > 1) {
-				DialogResult drChoice = MessageBox.Show("Vill du ta bort aktiv transaktion (1) eller förkryssade transaktioner (" + listBoxHistory.CheckedItems.Count.ToString() + ")?\r\nTryck Ja för att ta bort aktiv och Nej för att ta bort förkryssade transaktioner.", "Historik", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+				drChoice = MessageBox.Show("Vill du ta bort aktiv transaktion (1) eller förkryssade transaktioner (" + listBoxHistory.CheckedItems.Count.ToString() + ")?\r\nTryck Ja för att ta bort aktiv och Nej för att ta bort förkryssade transaktioner.", "Historik", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 				// The dialog result is compared by its enum name, such as "Cancel", "No" or "Yes".
 				if (drChoice.ToString().CompareTo("Cancel") == 0) return;
 				if (drChoice.ToString().CompareTo("No") == 0) {		// Remove checked ones
@@ -1090,7 +1102,8 @@ namespace PokerLogger
 						tabHistory_Click(null,null);
 					}
 				}
-			} else {												// Remove active one
+			}
+			if (drChoice.ToString().CompareTo("Yes") == 0) {		// Remove active one
 				id = listBoxHistory.SelectedItem.ToString().Substring (listBoxHistory.SelectedItem.ToString().IndexOf("ID: ")+4);
 				DialogResult drGameTrans = MessageBox.Show("Vill du verkligen ta bort transaktionen?\r\nTransaktionsid "+id, "Historik", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 				if (drGameTrans.ToString().CompareTo("Yes") == 0) {

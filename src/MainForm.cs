@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using System.Resources;
 using Microsoft.Win32;
 
@@ -1364,9 +1365,9 @@ namespace PokerLogger {
 			}
 			this.miLanguage.MenuItems.Add(0, defLang);
 
-			// GetFiles throws if the lang folder does not exist. The folder is created further
-			// down in this method.
-			string[] filelist = Directory.GetFiles(Application.StartupPath+"\\lang\\", "*.xml");
+			// A missing lang folder lists no files. The folder is created further down in this
+			// method.
+			string[] filelist = Directory.Exists(Application.StartupPath+"\\lang") ? Directory.GetFiles(Application.StartupPath+"\\lang\\", "*.xml") : new string[0];
 			bool hasChosenLanguage = false;
 			foreach(string filename in filelist) {
 				try {
@@ -1598,7 +1599,8 @@ namespace PokerLogger {
 		 *  void.
 		 */
 		private void miUpdate_Click(object sender, System.EventArgs e) {
-			dbConnection.update(dbConnection);
+			if(dbConnection!=null)
+				dbConnection.update(dbConnection);
 		}
 
 		/**
@@ -1672,18 +1674,17 @@ namespace PokerLogger {
 		 */
 		private void butBankTrans_Click(object sender, System.EventArgs e) {
 			int type = this.cmbBankType.SelectedIndex;
-			// Takes the first 10 characters of the culture's date string as the stored date. This
-			// depends on the current culture's date format.
-			string datestamp = Convert.ToString(this.dateTimePicker1.Value).Substring(0,10);
+			// The stored date is the picker's date in the database's form, such as "2010-01-05".
+			string datestamp = this.dateTimePicker1.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			double transvalue = 0.0;
 			double rate = 0.0;
 
 			try {
-				// The entered text is parsed after '.' is replaced with ','. This expects a
-				// culture whose decimal separator is a comma, and the stored value is turned back
-				// to '.' for SQL.
-				transvalue = Convert.ToDouble(this.txtValue.Text.Replace(".", ","));
-				rate = Convert.ToDouble(this.txtRate.Text.Replace(".", ","));
+				// The entered text is parsed with the invariant culture after ',' is replaced
+				// with '.', so either separator works under any culture, and the stored value is
+				// turned back to '.' for SQL.
+				transvalue = Convert.ToDouble(this.txtValue.Text.Replace(",", "."), CultureInfo.InvariantCulture);
+				rate = Convert.ToDouble(this.txtRate.Text.Replace(",", "."), CultureInfo.InvariantCulture);
 			} catch(Exception) {
 				MessageBox.Show(this.LangDefinition.GetValue("msgCheckFieldValues"), this.LangDefinition.GetValue("gbBankTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
@@ -1751,7 +1752,7 @@ namespace PokerLogger {
 		 *  void.
 		 */
 		private void miExit_Click(object sender, System.EventArgs e) {
-			if(dbConnection.isConnected())
+			if(dbConnection!=null && dbConnection.isConnected())
 				dbConnection.disconnect();
 			Application.Exit();
 		}
@@ -1769,8 +1770,9 @@ namespace PokerLogger {
 		 */
 		private void butGameTrans_Click(object sender, System.EventArgs e) {
 			// The game type and the limit come from the leading digit of the combo text.
-			// UseLanguageDefinition keeps the "n: " prefix so this parse still works.
-			int type = System.Convert.ToInt32(this.cmbGameType.Text.Substring(0,1));
+			// UseLanguageDefinition keeps the "n: " prefix so this parse still works. They and
+			// the table numbers are parsed in the try below.
+			int type = 0;
 			int client = 0;
 			if(cmbGameClient.Text.IndexOf(":")==-1) {
 				// Must create new client in database
@@ -1799,24 +1801,28 @@ namespace PokerLogger {
 					return;
 				}
 			}
-			int limit = Convert.ToInt32(this.cmbLimit.Text.Substring(0, 1));
-			string datestamp = Convert.ToString(dateTimePicker2.Value).Substring(0,10);
+			int limit = 0;
+			string datestamp = dateTimePicker2.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			// Commas in the comment become dots, and quotes are escaped before the comment goes
 			// into the SQL string.
 			string comment = txtComment.Text.Replace(",", ".");
-			int tables = Convert.ToInt32(cmbNumTables.Text);
-			int seats = Convert.ToInt32(cmbTableSize.Text);
+			int tables = 0;
+			int seats = 0;
 			double chipvaluestart = 0;
 			double chipvalueend = 0;
 			double smallblind = 0;
 			double bigblind = 0;
 			try {
-				chipvaluestart = Convert.ToDouble(txtChipValue.Text.Replace(".", ","));
-				chipvalueend = Convert.ToDouble(txtEndValue.Text.Replace(".", ","));
+				type = System.Convert.ToInt32(this.cmbGameType.Text.Substring(0,1));
+				limit = Convert.ToInt32(this.cmbLimit.Text.Substring(0, 1));
+				tables = Convert.ToInt32(cmbNumTables.Text);
+				seats = Convert.ToInt32(cmbTableSize.Text);
+				chipvaluestart = Convert.ToDouble(txtChipValue.Text.Replace(",", "."), CultureInfo.InvariantCulture);
+				chipvalueend = Convert.ToDouble(txtEndValue.Text.Replace(",", "."), CultureInfo.InvariantCulture);
 				string starttime = dtpTimeStart.Text;
 				string stoptime = dtpTimeStop.Text;
-				smallblind = Convert.ToDouble(txtSmallBlind.Text.Replace(".", ","));
-				bigblind = Convert.ToDouble(txtBigBlind.Text.Replace(".", ","));
+				smallblind = Convert.ToDouble(txtSmallBlind.Text.Replace(",", "."), CultureInfo.InvariantCulture);
+				bigblind = Convert.ToDouble(txtBigBlind.Text.Replace(",", "."), CultureInfo.InvariantCulture);
 			} catch(Exception exc) {
 				MessageBox.Show(this.LangDefinition.GetValue("msgCheckFieldValues")+"\r\n"+exc.Message, this.LangDefinition.GetValue("gbGameTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
@@ -1831,7 +1837,7 @@ namespace PokerLogger {
 			} catch(Exception exc) {
 				// A message containing "Unknown column" is shown as an old-database error instead
 				// of the raw query.
-				if(exc.Message.IndexOf("Unknown column")>0) {
+				if(exc.Message.IndexOf("Unknown column")>=0) {
 					MessageBox.Show(this.LangDefinition.GetValue("msgErrOldDB"), this.LangDefinition.GetValue("gbGameTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				} else {
 					MessageBox.Show(this.LangDefinition.GetValue("msgErrWhileExecutingQuery")+"\r\n"+exc.Message+"\r\n"+searchQuery2, this.LangDefinition.GetValue("gbGameTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1990,8 +1996,9 @@ namespace PokerLogger {
 					try {
 						obj = idr.GetValue(i);
 						// The exported format is a header of column names each followed by ':',
-						// then one line per row with every value followed by '|'.
-						storetxt += obj.ToString()+"|";
+						// then one line per row with every value followed by '|'. Line feeds in
+						// a value become spaces.
+						storetxt += obj.ToString().Replace('\n', ' ')+"|";
 					} catch(Exception exc) {
 						MessageBox.Show(exc.Message, "Poker Logger", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
@@ -2088,7 +2095,7 @@ namespace PokerLogger {
 						// A single "hoursplayed" column is turned into a start and stop time, e.g.
 						// 1.5 hours becomes 90 minutes and is written as '12:00', '13:30'. The
 						// start is always fixed at noon on an arbitrary day.
-						int mins = Convert.ToInt32(Convert.ToDouble(splittxt2[i].Replace(".", ","))*60);
+						int mins = Convert.ToInt32(Convert.ToDouble(splittxt2[i].Replace(",", "."), CultureInfo.InvariantCulture)*60);
 						DateTime dt = new DateTime(2000, 1, 1, 12, 0 ,0);
 						sqlRow += "'"+fixTimeFormat(dt.Hour.ToString()) + ":"+ fixTimeFormat(dt.Minute.ToString())+"', ";
 						TimeSpan ts = new TimeSpan(0, mins, 0);
@@ -2112,8 +2119,10 @@ namespace PokerLogger {
 					// Answering Yes to this message ends the import. No skips the failed row and
 					// goes on with the next one.
 					result = MessageBox.Show(this.LangDefinition.GetValue("msgErrImportCont"), this.LangDefinition.GetValue("miImport")+" "+this.LangDefinition.GetValue("miImportGameTrans"), MessageBoxButtons.YesNo);
-					if(result.ToString().CompareTo("Yes")==0)
+					if(result.ToString().CompareTo("Yes")==0) {
+						tr.Close();
 						return;
+					}
 				}
 			}
 			MessageBox.Show(this.LangDefinition.GetValue("msgImportOK"), this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -2231,8 +2240,10 @@ namespace PokerLogger {
 					this.getdbConnection().executeQuery(sqlRow);
 				} catch(Exception) {
 					result = MessageBox.Show(this.LangDefinition.GetValue("msgErrImportCont"), this.LangDefinition.GetValue("miImport")+" "+this.LangDefinition.GetValue("miImportBankTrans"), MessageBoxButtons.YesNo);
-					if(result.ToString().CompareTo("Yes")==0)
+					if(result.ToString().CompareTo("Yes")==0) {
+						tr.Close();
 						return;
+					}
 				}
 			}
 			MessageBox.Show(this.LangDefinition.GetValue("msgImportOK"), this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -2303,7 +2314,7 @@ namespace PokerLogger {
 						// This branch runs only when the database error text contains both
 						// "Duplicate" and "key 1". The row is rebuilt with the next free cid after
 						// the largest one stored.
-						if(exc.Message.IndexOf("Duplicate") > 0 && exc.Message.IndexOf("key 1") > 0) {
+						if(exc.Message.IndexOf("Duplicate") >= 0 && exc.Message.IndexOf("key 1") >= 0) {
 							MessageBox.Show(this.LangDefinition.GetValue("msgErrClientExists"), this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 							// Hitta det sista cid.
 							string sqlSelect = "SELECT cid FROM clients ORDER BY cid DESC";
@@ -2312,6 +2323,7 @@ namespace PokerLogger {
 							if(idr.Read()) {
 								newId = idr.GetInt32(0);
 							}
+							idr.Close();
 							newId++;
 							char[] delimiters = "(".ToCharArray();
 							// Splits into at most three parts at '(' so that tmp[2] holds the
@@ -2323,14 +2335,16 @@ namespace PokerLogger {
 							sqlRow += "'"+newId.ToString()+"',";
 							for(i=1;i<theRest.Length;i++) {
 								sqlRow += theRest[i];
-								if(i<(theRest.Length-2))
+								if(i<(theRest.Length-1))
 									sqlRow += ",";
 							}
-							this.getdbConnection().executeSelectQuery(sqlRow);
+							this.getdbConnection().executeQuery(sqlRow);
 						} else {// Not a duplicate client
 							DialogResult result = MessageBox.Show(this.LangDefinition.GetValue("msgErrImportCont"), this.LangDefinition.GetValue("miImport")+" "+this.LangDefinition.GetValue("miImportClients"), MessageBoxButtons.YesNo);
-							if(result.ToString().CompareTo("Yes")==0)
+							if(result.ToString().CompareTo("Yes")==0) {
+								tr.Close();
 								return;
+							}
 						}
 					}
 				}

@@ -257,9 +257,10 @@ namespace PokerLogger
 			string[] langFiles = System.IO.Directory.GetFiles(Application.StartupPath + "\\lang\\", "*.xml");
 			foreach(string langFile in langFiles)
 			{
+				XmlTextReader reader = null;
 				try
 				{
-					XmlTextReader reader = new XmlTextReader(langFile);
+					reader = new XmlTextReader(langFile);
 					// External DTDs and entities are not fetched while the file is scanned.
 					reader.XmlResolver = null;
 					while(reader.Read())
@@ -285,8 +286,10 @@ namespace PokerLogger
 				}
 				catch(Exception exp)
 				{
-					// A file that cannot be read or parsed is reported, and the loop goes on to
-					// the next file.
+					// A file that cannot be read or parsed is closed and reported, and the loop
+					// goes on to the next file.
+					if(reader != null)
+						reader.Close();
 					MessageBox.Show(exp.Message, frmParent.LangDefinition.GetValue("miLanguage"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
@@ -859,8 +862,17 @@ namespace PokerLogger
 		{
 			XmlDocument langDef = new XmlDocument();
 			langDef.XmlResolver = null;
-			// Combo entries are bare file names, so the lang folder path is added back here.
-			langDef.Load(Application.StartupPath + "\\lang\\" + cmbLangFilename.Text);
+			// Combo entries are bare file names, so the lang folder path is added back here. A file
+			// that cannot be read or parsed is reported and nothing is loaded.
+			try
+			{
+				langDef.Load(Application.StartupPath + "\\lang\\" + cmbLangFilename.Text);
+			}
+			catch(Exception exp)
+			{
+				MessageBox.Show(exp.Message, frmParent.LangDefinition.GetValue("miLanguage"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			// This relies on AppName coming before Language among the attributes, as butSave_Click
 			// writes them. The inner loop stops as soon as it reaches Language.
 			XmlNodeList nodeList = langDef.GetElementsByTagName("LanguageDefinition");
@@ -890,12 +902,15 @@ namespace PokerLogger
 			else
 			{
 				// The i-th Object is paired with the i-th Value purely by position, so both lists
-				// must have the same length and order. With "Object: butSave, Value: Spara" first,
-				// row butSave gets "Spara". Keys that match no row are ignored. If a key appears
-				// twice, the later value wins.
+				// must have the same length and order; a file where they differ is reported as
+				// the main window does, and nothing is loaded. With "Object: butSave, Value:
+				// Spara" first, row butSave gets "Spara". Keys that match no row are ignored. If a
+				// key appears twice, the later value wins.
 				XmlNodeList objs = langDef.GetElementsByTagName("Object");
 				XmlNodeList objVals = langDef.GetElementsByTagName("Value");
-				for(int i = 0; i < objs.Count; i++)
+				if(objs.Count != objVals.Count)
+					MessageBox.Show(frmParent.LangDefinition.GetValue("msgCorruptObjValLangugageFile"), frmParent.LangDefinition.GetValue("miLanguage"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				else for(int i = 0; i < objs.Count; i++)
 				{
 					for(int j = 0; j < lwTranslations.Items.Count; j++)
 					{

@@ -29,7 +29,7 @@ namespace PokerLogger.Tests {
 			if(Program.RunInOwnProcess(this)) return;
 			Db.SaveSettings("poker");
 			Db.Reset();
-			Db.Exec(Game + "(3, 1, 12.5, 20.25, '2026-01-02', 2, 6, 0.5, 1, 2, '20:00', '21:15', 'late. tired')");
+			Db.Exec(Game + "(3, 1, 12.5, 20.25, '2026-01-02', 2, 6, 0.5, 1, 2, '20:00', '21:15', 'late.\ntired')");
 			MainForm main = Db.Start();
 			string file = Path.Combine(Path.GetTempPath(), "gametrans.tdb");
 			File.Delete(file);
@@ -40,6 +40,7 @@ namespace PokerLogger.Tests {
 
 			Assert.Equal(12.5, Convert.ToDouble(Db.Scalar("SELECT chipvalue FROM gametrans")));
 			Assert.Equal(20.25, Convert.ToDouble(Db.Scalar("SELECT endvalue FROM gametrans")));
+			// The line break would split the row in the file: it comes back as a space.
 			Assert.Equal("late. tired", Db.Scalar("SELECT comment FROM gametrans"));
 			Assert.Equal(new TimeSpan(21, 15, 0), Db.Scalar("SELECT timestop FROM gametrans"));
 			Assert.Equal("7,75", Priv.Get<System.Windows.Forms.Label>(main, "lblProfit").Text);

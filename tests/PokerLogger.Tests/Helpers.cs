@@ -112,6 +112,7 @@ namespace PokerLogger.Tests {
 			RegistryKey software = Registry.CurrentUser.CreateSubKey("Software");
 			if(software.OpenSubKey("Poker") != null)
 				software.DeleteSubKeyTree("Poker");
+			Directory.CreateDirectory(LangFolder);
 			foreach(string file in Directory.GetFiles(LangFolder))
 				File.Delete(file);
 		}

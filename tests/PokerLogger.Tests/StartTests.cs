@@ -10,10 +10,13 @@ namespace PokerLogger.Tests {
 		public void FirstStartShowsEnglishTextsAndAsksForADatabase() {
 			if(Program.RunInOwnProcess(this)) return;
 			Db.ClearSettings();
+			// On a first start the lang folder may not be there yet.
+			Directory.Delete(Db.LangFolder);
 			List<string> messages;
 			MainForm main = Db.Start(out messages);
 
 			Assert.Equal(new[] { "No database interface chosen.\r\nGo to Settings > Connection and correct this." }, messages);
+			Assert.True(Directory.Exists(Db.LangFolder));
 			Assert.Equal("Disconnected", main.sb1.Text);
 			Assert.Equal("File", main.mainMenu.MenuItems[0].Text);
 			Assert.Equal("Statistics", Priv.Get<GroupBox>(main, "gbStatistics").Text);
@@ -22,6 +25,11 @@ namespace PokerLogger.Tests {
 			MenuItem english = Priv.Get<MenuItem>(main, "miLanguage").MenuItems[0];
 			Assert.Equal("English (default)", english.Text);
 			Assert.True(english.Checked);
+
+			// Update and Exit need no database.
+			Priv.Call(main, "miUpdate_Click");
+			Priv.Call(main, "miExit_Click");
+			Assert.Empty(Application.OpenForms);
 		}
 
 		[Fact]
