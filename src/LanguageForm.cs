@@ -8,7 +8,8 @@ using System.Xml;
 namespace PokerLogger
 {
 	/// <summary>
-	/// Summary description for languageForm.
+	/// Editor for translations: lists every text of the program with its English default, loads
+	/// a language file from the lang folder and saves the translations as a language file.
 	/// </summary>
 	public class LanguageForm : System.Windows.Forms.Form
 	{
