@@ -22,19 +22,19 @@ namespace PokerLogger {
 		private System.Windows.Forms.Timer timTimeout;
 		private System.ComponentModel.IContainer components;
 		public System.Windows.Forms.StatusBar statusBar;
-		public System.Windows.Forms.StatusBarPanel sb1;
+		public System.Windows.Forms.StatusBarPanel sbConnection;
 		private System.Windows.Forms.Label lblProfit;
 		private System.Windows.Forms.Label lblBalance;
 		private System.Windows.Forms.Label lblHoursPlayed;
-		private System.Windows.Forms.StatusBarPanel sb4;
-		private System.Windows.Forms.StatusBarPanel sb5;
+		private System.Windows.Forms.StatusBarPanel sbTitTimeout;
+		private System.Windows.Forms.StatusBarPanel sbTimeout;
 		private System.Windows.Forms.Timer timDecrement;
-		private System.Windows.Forms.DateTimePicker dateTimePicker1;
+		private System.Windows.Forms.DateTimePicker dtpBank;
 		private System.Windows.Forms.TextBox txtValue;
 		private System.Windows.Forms.TextBox txtRate;
 		private System.Windows.Forms.Button butBankTrans;
 		private System.Windows.Forms.ToolTip toolTip1;
-		private System.Windows.Forms.DateTimePicker dateTimePicker2;
+		private System.Windows.Forms.DateTimePicker dtpGame;
 		private System.Windows.Forms.TextBox txtChipValue;
 		private System.Windows.Forms.TextBox txtEndValue;
 		private System.Windows.Forms.TextBox txtSmallBlind;
@@ -139,9 +139,9 @@ namespace PokerLogger {
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
 			this.statusBar = new System.Windows.Forms.StatusBar();
-			this.sb1 = new System.Windows.Forms.StatusBarPanel();
-			this.sb4 = new System.Windows.Forms.StatusBarPanel();
-			this.sb5 = new System.Windows.Forms.StatusBarPanel();
+			this.sbConnection = new System.Windows.Forms.StatusBarPanel();
+			this.sbTitTimeout = new System.Windows.Forms.StatusBarPanel();
+			this.sbTimeout = new System.Windows.Forms.StatusBarPanel();
 			this.gbStatistics = new System.Windows.Forms.GroupBox();
 			this.lblProfitHour = new System.Windows.Forms.Label();
 			this.lblTitProfitHour = new System.Windows.Forms.Label();
@@ -194,7 +194,7 @@ namespace PokerLogger {
 			this.lblBankDate = new System.Windows.Forms.Label();
 			this.lblBankType = new System.Windows.Forms.Label();
 			this.cmbBankType = new System.Windows.Forms.ComboBox();
-			this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
+			this.dtpBank = new System.Windows.Forms.DateTimePicker();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.cmbGameClient = new System.Windows.Forms.ComboBox();
 			this.gbGameTrans = new System.Windows.Forms.GroupBox();
@@ -219,13 +219,13 @@ namespace PokerLogger {
 			this.txtChipValue = new System.Windows.Forms.TextBox();
 			this.lblChipValueStart = new System.Windows.Forms.Label();
 			this.lblGameDate = new System.Windows.Forms.Label();
-			this.dateTimePicker2 = new System.Windows.Forms.DateTimePicker();
+			this.dtpGame = new System.Windows.Forms.DateTimePicker();
 			this.lblGameClient = new System.Windows.Forms.Label();
 			this.cmbGameType = new System.Windows.Forms.ComboBox();
 			this.lblGameType = new System.Windows.Forms.Label();
-			((System.ComponentModel.ISupportInitialize)(this.sb1)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.sb4)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.sb5)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.sbConnection)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.sbTitTimeout)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.sbTimeout)).BeginInit();
 			this.gbStatistics.SuspendLayout();
 			this.gbBankTrans.SuspendLayout();
 			this.gbGameTrans.SuspendLayout();
@@ -241,29 +241,29 @@ namespace PokerLogger {
 			this.statusBar.Location = new System.Drawing.Point(0, 347);
 			this.statusBar.Name = "statusBar";
 			this.statusBar.Panels.AddRange(new System.Windows.Forms.StatusBarPanel[] {
-			  this.sb1,
-			  this.sb4,
-			  this.sb5});
+			  this.sbConnection,
+			  this.sbTitTimeout,
+			  this.sbTimeout});
 			this.statusBar.ShowPanels = true;
 			this.statusBar.Size = new System.Drawing.Size(482, 24);
 			this.statusBar.TabIndex = 1;
 			// 
-			// sb1
+			// sbConnection
 			// 
-			this.sb1.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
-			this.sb1.Text = "Disconnected";
-			this.sb1.Width = 75;
+			this.sbConnection.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
+			this.sbConnection.Text = "Disconnected";
+			this.sbConnection.Width = 75;
 			// 
-			// sb4
+			// sbTitTimeout
 			// 
-			this.sb4.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
-			this.sb4.Text = "Timeout (min):";
+			this.sbTitTimeout.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
+			this.sbTitTimeout.Text = "Timeout (min):";
 			// 
-			// sb5
+			// sbTimeout
 			// 
-			this.sb5.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
-			this.sb5.Text = "0";
-			this.sb5.Width = 35;
+			this.sbTimeout.BorderStyle = System.Windows.Forms.StatusBarPanelBorderStyle.Raised;
+			this.sbTimeout.Text = "0";
+			this.sbTimeout.Width = 35;
 			// 
 			// gbStatistics
 			// 
@@ -573,7 +573,7 @@ namespace PokerLogger {
 			this.gbBankTrans.Controls.Add(this.lblBankDate);
 			this.gbBankTrans.Controls.Add(this.lblBankType);
 			this.gbBankTrans.Controls.Add(this.cmbBankType);
-			this.gbBankTrans.Controls.Add(this.dateTimePicker1);
+			this.gbBankTrans.Controls.Add(this.dtpBank);
 			this.gbBankTrans.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.gbBankTrans.Location = new System.Drawing.Point(184, 8);
 			this.gbBankTrans.Name = "gbBankTrans";
@@ -668,13 +668,13 @@ namespace PokerLogger {
 			this.cmbBankType.TabIndex = 1;
 			this.cmbBankType.Text = "Deposit";
 			// 
-			// dateTimePicker1
+			// dtpBank
 			// 
-			this.dateTimePicker1.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.dateTimePicker1.Location = new System.Drawing.Point(56, 56);
-			this.dateTimePicker1.Name = "dateTimePicker1";
-			this.dateTimePicker1.Size = new System.Drawing.Size(104, 20);
-			this.dateTimePicker1.TabIndex = 0;
+			this.dtpBank.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.dtpBank.Location = new System.Drawing.Point(56, 56);
+			this.dtpBank.Name = "dtpBank";
+			this.dtpBank.Size = new System.Drawing.Size(104, 20);
+			this.dtpBank.TabIndex = 0;
 			// 
 			// cmbGameClient
 			// 
@@ -708,7 +708,7 @@ namespace PokerLogger {
 			this.gbGameTrans.Controls.Add(this.txtChipValue);
 			this.gbGameTrans.Controls.Add(this.lblChipValueStart);
 			this.gbGameTrans.Controls.Add(this.lblGameDate);
-			this.gbGameTrans.Controls.Add(this.dateTimePicker2);
+			this.gbGameTrans.Controls.Add(this.dtpGame);
 			this.gbGameTrans.Controls.Add(this.cmbGameClient);
 			this.gbGameTrans.Controls.Add(this.lblGameClient);
 			this.gbGameTrans.Controls.Add(this.cmbGameType);
@@ -919,13 +919,13 @@ namespace PokerLogger {
 			this.lblGameDate.TabIndex = 13;
 			this.lblGameDate.Text = "Date:";
 			// 
-			// dateTimePicker2
+			// dtpGame
 			// 
-			this.dateTimePicker2.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.dateTimePicker2.Location = new System.Drawing.Point(208, 24);
-			this.dateTimePicker2.Name = "dateTimePicker2";
-			this.dateTimePicker2.Size = new System.Drawing.Size(104, 20);
-			this.dateTimePicker2.TabIndex = 6;
+			this.dtpGame.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.dtpGame.Location = new System.Drawing.Point(208, 24);
+			this.dtpGame.Name = "dtpGame";
+			this.dtpGame.Size = new System.Drawing.Size(104, 20);
+			this.dtpGame.TabIndex = 6;
 			// 
 			// lblGameClient
 			// 
@@ -958,7 +958,7 @@ namespace PokerLogger {
 			this.lblGameType.TabIndex = 0;
 			this.lblGameType.Text = "Type:";
 			// 
-			// Form1
+			// MainForm
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(482, 371);
@@ -971,10 +971,10 @@ namespace PokerLogger {
 			this.Menu = this.mainMenu;
 			this.Name = "MainForm";
 			this.Text = "Poker Logger";
-			this.Load += new System.EventHandler(this.Form1_Load);
-			((System.ComponentModel.ISupportInitialize)(this.sb1)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.sb4)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.sb5)).EndInit();
+			this.Load += new System.EventHandler(this.MainForm_Load);
+			((System.ComponentModel.ISupportInitialize)(this.sbConnection)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.sbTitTimeout)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.sbTimeout)).EndInit();
 			this.gbStatistics.ResumeLayout(false);
 			this.gbBankTrans.ResumeLayout(false);
 			this.gbGameTrans.ResumeLayout(false);
@@ -1223,10 +1223,10 @@ namespace PokerLogger {
 			this.cmbGameType.Items.Add("6: "+this.LangDefinition.GetValue("cmbGameType6"));
 
 			if(getdbConnection()==null || !getdbConnection().isConnected())
-				this.statusBar.Panels[0].Text = this.LangDefinition.GetValue("sbarDisconnected");
+				this.sbConnection.Text = this.LangDefinition.GetValue("sbarDisconnected");
 			else
-				this.statusBar.Panels[0].Text = this.LangDefinition.GetValue("sbarConnected");
-			this.statusBar.Panels[1].Text = this.LangDefinition.GetValue("sbarTimeout")+":";
+				this.sbConnection.Text = this.LangDefinition.GetValue("sbarConnected");
+			this.sbTitTimeout.Text = this.LangDefinition.GetValue("sbarTimeout")+":";
 		}
 
 		/**
@@ -1328,7 +1328,7 @@ namespace PokerLogger {
 		}
 
 		/**
-		 * Method Form1_Load:
+		 * Method MainForm_Load:
 		 *   Method is called when form is initialized.
 		 * 
 		 * Parameters:
@@ -1338,21 +1338,21 @@ namespace PokerLogger {
 		 * Return Value:
 		 *  void.
 		 */
-		private void Form1_Load(object sender, System.EventArgs e) {
+		private void MainForm_Load(object sender, System.EventArgs e) {
 			// Load language definition 
 			RegistryKey hk = Registry.CurrentUser; 
 			hk = hk.OpenSubKey("Software", true);
 			hk = hk.CreateSubKey("Poker");
-			Object ol = hk.GetValue("Language");
+			Object keyData = hk.GetValue("Language");
 			string language = "";
 
-			if(ol != null) {
-				language = ol.ToString();
+			if(keyData != null) {
+				language = keyData.ToString();
 			}
 
 			System.Windows.Forms.MenuItem defLang = new MenuItem("English (default)");
 			defLang.RadioCheck = true;
-			if(ol == null) {
+			if(keyData == null) {
 				defLang.Checked = true;
 			}
 			defLang.Click+=new EventHandler(LangMenuItem_Click);
@@ -1360,7 +1360,7 @@ namespace PokerLogger {
 			this.LangFilenames.Add("DEFAULT");
 			// With no stored language, or with "DEFAULT", the default file is loaded before the
 			// lang folder is scanned.
-			if(ol == null || (ol != null && ol.ToString().Equals("DEFAULT"))) {
+			if(keyData == null || (keyData != null && keyData.ToString().Equals("DEFAULT"))) {
 				this.LoadLanguageDefinition(Application.StartupPath+"\\default_lang.xml");
 			}
 			this.miLanguage.MenuItems.Add(0, defLang);
@@ -1398,7 +1398,7 @@ namespace PokerLogger {
 								// the program folder makes the saved choice fail to match.
 								if(language.Equals(filename)) {
 									// Use preferred language 
-									if(ol != null && ol.ToString().Equals(filename)) {
+									if(keyData != null && keyData.ToString().Equals(filename)) {
 										newLang.Checked = true;
 										this.LoadLanguageDefinition(filename);
 									}
@@ -1420,35 +1420,35 @@ namespace PokerLogger {
 				((MenuItem)this.LangMenuItems[0]).Checked = true;
 			}
 
-			if((ol = hk.GetValue("SmallBlind"))!=null)
-				this.txtSmallBlind.Text = ol.ToString();
-			if((ol = hk.GetValue("BigBlind"))!=null)
-				this.txtBigBlind.Text = ol.ToString();
+			if((keyData = hk.GetValue("SmallBlind"))!=null)
+				this.txtSmallBlind.Text = keyData.ToString();
+			if((keyData = hk.GetValue("BigBlind"))!=null)
+				this.txtBigBlind.Text = keyData.ToString();
 
-			if((ol = hk.GetValue("DBInterface"))!=null) {// Use database settings recieved from register
-				string dbinterface = ol.ToString();
+			if((keyData = hk.GetValue("DBInterface"))!=null) {// Use database settings recieved from register
+				string dbinterface = keyData.ToString();
 				if(dbinterface.CompareTo("MySQL")==0) {
 					setDB("MySQL");
-					if((ol = hk.GetValue("MySQL-Server"))!=null)
-						dbConnection.setConnServer(ol.ToString());
+					if((keyData = hk.GetValue("MySQL-Server"))!=null)
+						dbConnection.setConnServer(keyData.ToString());
 					else 
 						dbConnection.setConnServer("");
 
-					if((ol = hk.GetValue("MySQL-Password"))!=null) {
+					if((keyData = hk.GetValue("MySQL-Password"))!=null) {
 						// The password is stored Base64-encoded in the registry and decoded here
 						// with UTF-7.
-						byte[] b = Convert.FromBase64String(ol.ToString());
+						byte[] b = Convert.FromBase64String(keyData.ToString());
 						dbConnection.setConnPassword(Encoding.UTF7.GetString(b));
 					} else
 						dbConnection.setConnPassword("");
 
-					if((ol = hk.GetValue("MySQL-Username"))!=null)
-						dbConnection.setConnUsername(ol.ToString());
+					if((keyData = hk.GetValue("MySQL-Username"))!=null)
+						dbConnection.setConnUsername(keyData.ToString());
 						else
 						dbConnection.setConnUsername("");
 
-					if((ol = hk.GetValue("MySQL-Database"))!=null)
-						dbConnection.setConnDatabase(ol.ToString());
+					if((keyData = hk.GetValue("MySQL-Database"))!=null)
+						dbConnection.setConnDatabase(keyData.ToString());
 					else
 						dbConnection.setConnDatabase("");
 
@@ -1464,10 +1464,10 @@ namespace PokerLogger {
 					dbConnection.setDBInterface("MySQL");
 				} else if(dbinterface.CompareTo("MSAccess")==0) {
 					setDB("MSAccess");
-					if((ol = hk.GetValue("MSAccess-Database"))!=null)
-						dbConnection.setConnDatabase(ol.ToString());
-					if((ol = hk.GetValue("MSAccess-Password"))!=null) {
-						byte[] b = Convert.FromBase64String(ol.ToString());
+					if((keyData = hk.GetValue("MSAccess-Database"))!=null)
+						dbConnection.setConnDatabase(keyData.ToString());
+					if((keyData = hk.GetValue("MSAccess-Password"))!=null) {
+						byte[] b = Convert.FromBase64String(keyData.ToString());
 						dbConnection.setConnPassword(Encoding.UTF7.GetString(b));
 					}
 					dbConnection.setDBInterface("MSAccess");
@@ -1533,8 +1533,8 @@ namespace PokerLogger {
 			}
 			// Shows whole minutes left with integer division, e.g. 120000 ms gives 2 and 90000 ms
 			// gives 1. The panel is set even when the timers were not started.
-			int temp = miliseconds/60000;
-			statusBar.Panels[2].Text = temp.ToString();
+			int minutes = miliseconds/60000;
+			sbTimeout.Text = minutes.ToString();
 		}
 
 		/**
@@ -1605,7 +1605,7 @@ namespace PokerLogger {
 
 		/**
 		 * Method timDecrement_Tick:
-		 *   This method will decrease text in statusbar panel(2) by 1 when timer 'timDecrement' is up.
+		 *   This method will decrease text in statusbar panel 'sbTimeout' by 1 when timer 'timDecrement' is up.
 		 * 
 		 * Parameters:
 		 *   sender  - ...
@@ -1618,9 +1618,9 @@ namespace PokerLogger {
 			// Counts the minutes shown in the status bar down by one per tick. The decrement timer
 			// is set to 60000 ms in InitializeComponent, so the panel counts down in step with
 			// timTimeout.
-			int temp = Convert.ToInt32(statusBar.Panels[2].Text);
-			temp--;
-			statusBar.Panels[2].Text = temp.ToString();
+			int minutes = Convert.ToInt32(sbTimeout.Text);
+			minutes--;
+			sbTimeout.Text = minutes.ToString();
 		}
 
 		/**
@@ -1675,7 +1675,7 @@ namespace PokerLogger {
 		private void butBankTrans_Click(object sender, System.EventArgs e) {
 			int type = this.cmbBankType.SelectedIndex;
 			// The stored date is the picker's date in the database's form, such as "2010-01-05".
-			string datestamp = this.dateTimePicker1.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+			string datestamp = this.dtpBank.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			double transvalue = 0.0;
 			double rate = 0.0;
 
@@ -1699,21 +1699,21 @@ namespace PokerLogger {
 				if(!dbConnection.isConnected())
 					dbConnection.connect();
 
-				int temp = 0;
+				int cid = 0;
 				// The next cid is the largest one plus one. The rows are read in ascending order
 				// and the last one read wins, so an empty table gives 1.
 				string searchQuery = "SELECT cid FROM clients ORDER BY cid ASC";
 				IDataReader idr = dbConnection.executeSelectQuery(searchQuery);
 				while(idr.Read()) {
-					temp = idr.GetInt32(0);
+					cid = idr.GetInt32(0);
 				}
-				temp++;
+				cid++;
 				idr.Close();
 				
-				searchQuery = "INSERT INTO clients (cid, name) VALUES ("+temp+", '"+EscapeSql(this.cmbBankClient.Text)+"')";
+				searchQuery = "INSERT INTO clients (cid, name) VALUES ("+cid+", '"+EscapeSql(this.cmbBankClient.Text)+"')";
 				dbConnection.executeQuery(searchQuery);
 
-				client = temp;
+				client = cid;
 			} else {
 				try {
 					client = Convert.ToInt32(this.cmbBankClient.Text.Substring(0, this.cmbBankClient.Text.IndexOf(":")));
@@ -1725,11 +1725,11 @@ namespace PokerLogger {
 			if(!dbConnection.isConnected())
 				dbConnection.connect();
 		
-			string searchQuery2 = "INSERT INTO banktrans (type, datestamp, transvalue, rate, client) VALUES ("+type+", '"+datestamp+"', "+
+			string insertQuery = "INSERT INTO banktrans (type, datestamp, transvalue, rate, client) VALUES ("+type+", '"+datestamp+"', "+
 				transvalue.ToString().Replace(",",".") + ", "+rate.ToString().Replace(",",".")+", "+client+")";
 
 			try {
-				dbConnection.executeQuery(searchQuery2);
+				dbConnection.executeQuery(insertQuery);
 			} catch(Exception) {
 				MessageBox.Show(this.LangDefinition.GetValue("msgErrWhileExecutingQuery"), this.LangDefinition.GetValue("gbBankTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
@@ -1780,19 +1780,19 @@ namespace PokerLogger {
 				if(!dbConnection.isConnected())
 					dbConnection.connect();
 
-				int temp = 0;
+				int cid = 0;
 				string searchQuery = "SELECT cid FROM clients ORDER BY cid ASC";
 				IDataReader idr = dbConnection.executeSelectQuery(searchQuery);
 				while(idr.Read()) {
-					temp = idr.GetInt32(0);
+					cid = idr.GetInt32(0);
 				}
-				temp++;
+				cid++;
 				idr.Close();
 				
-				searchQuery = "INSERT INTO clients (cid, name) VALUES ("+temp+", '"+EscapeSql(this.cmbGameClient.Text)+"')";
+				searchQuery = "INSERT INTO clients (cid, name) VALUES ("+cid+", '"+EscapeSql(this.cmbGameClient.Text)+"')";
 				dbConnection.executeQuery(searchQuery);
 
-				client = temp;
+				client = cid;
 			} else {
 				try {
 					client = Convert.ToInt32(this.cmbGameClient.Text.Substring(0, this.cmbGameClient.Text.IndexOf(":")));
@@ -1802,7 +1802,7 @@ namespace PokerLogger {
 				}
 			}
 			int limit = 0;
-			string datestamp = dateTimePicker2.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+			string datestamp = dtpGame.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			// Commas in the comment become dots, and quotes are escaped before the comment goes
 			// into the SQL string.
 			string comment = txtComment.Text.Replace(",", ".");
@@ -1819,8 +1819,6 @@ namespace PokerLogger {
 				seats = Convert.ToInt32(cmbTableSize.Text);
 				chipvaluestart = Convert.ToDouble(txtChipValue.Text.Replace(",", "."), CultureInfo.InvariantCulture);
 				chipvalueend = Convert.ToDouble(txtEndValue.Text.Replace(",", "."), CultureInfo.InvariantCulture);
-				string starttime = dtpTimeStart.Text;
-				string stoptime = dtpTimeStop.Text;
 				smallblind = Convert.ToDouble(txtSmallBlind.Text.Replace(",", "."), CultureInfo.InvariantCulture);
 				bigblind = Convert.ToDouble(txtBigBlind.Text.Replace(",", "."), CultureInfo.InvariantCulture);
 			} catch(Exception exc) {
@@ -1829,18 +1827,18 @@ namespace PokerLogger {
 			}
 			if(!dbConnection.isConnected())
 				dbConnection.connect();
-			string searchQuery2 = "INSERT INTO gametrans (type, client, chipvalue, endvalue, datestamp, numtables, tablesize, smallblind, bigblind, gamelimit, timestart, timestop, comment) VALUES ("
+			string insertQuery = "INSERT INTO gametrans (type, client, chipvalue, endvalue, datestamp, numtables, tablesize, smallblind, bigblind, gamelimit, timestart, timestop, comment) VALUES ("
 				+type+", "+client+", "+chipvaluestart.ToString().Replace(",",".")+", "+chipvalueend.ToString().Replace(",",".")+", '"+datestamp+"', "+tables.ToString()+", "+seats+", "+smallblind.ToString().Replace(",",".") +", "+
 				bigblind.ToString().Replace(",",".")+", "+limit.ToString()+", '"+dtpTimeStart.Text + "', '"+dtpTimeStop.Text+"', '"+EscapeSql(comment)+"')";
 			try {
-				dbConnection.executeQuery(searchQuery2);
+				dbConnection.executeQuery(insertQuery);
 			} catch(Exception exc) {
 				// A message containing "Unknown column" is shown as an old-database error instead
 				// of the raw query.
 				if(exc.Message.IndexOf("Unknown column")>=0) {
 					MessageBox.Show(this.LangDefinition.GetValue("msgErrOldDB"), this.LangDefinition.GetValue("gbGameTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				} else {
-					MessageBox.Show(this.LangDefinition.GetValue("msgErrWhileExecutingQuery")+"\r\n"+exc.Message+"\r\n"+searchQuery2, this.LangDefinition.GetValue("gbGameTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(this.LangDefinition.GetValue("msgErrWhileExecutingQuery")+"\r\n"+exc.Message+"\r\n"+insertQuery, this.LangDefinition.GetValue("gbGameTrans"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				return;
 			}
@@ -1849,7 +1847,7 @@ namespace PokerLogger {
 			RegistryKey rk = Registry.CurrentUser;
 			rk = rk.OpenSubKey("Software", true);
 			rk = rk.CreateSubKey("Poker");
-			// The blinds are saved only after a successful insert, and Form1_Load reads them back
+			// The blinds are saved only after a successful insert, and MainForm_Load reads them back
 			// to refill the fields.
 			rk.SetValue("SmallBlind", this.txtSmallBlind.Text);
 			rk.SetValue("BigBlind", this.txtBigBlind.Text);
@@ -2055,20 +2053,20 @@ namespace PokerLogger {
 
 			TextReader tr = new StreamReader(ofd.FileName);
 			string text = tr.ReadLine();
-			string[] splittxt = text.Split(":".ToCharArray());
+			string[] header = text.Split(":".ToCharArray());
 			string sqlTxt = "INSERT INTO gametrans (";
 			// The header line ends with ':' and each row ends with '|', so the last element after
 			// Split is empty and the loops stop one short of the end.
-			for(int i=0;i<splittxt.Length-1;i++) {
+			for(int i=0;i<header.Length-1;i++) {
 				bool usedField = false;
-				if(splittxt[i].CompareTo("hoursplayed")==0) {
+				if(header[i].CompareTo("hoursplayed")==0) {
 					sqlTxt += "timestart, timestop";
 					usedField = true;
-				} else if(!(mode==1 && splittxt[i].CompareTo("gid")==0)) {
-					string column = FindTableColumn(tableColumns, splittxt[i]);
+				} else if(!(mode==1 && header[i].CompareTo("gid")==0)) {
+					string column = FindTableColumn(tableColumns, header[i]);
 					if(column == null) {
 						tr.Close();
-						MessageBox.Show(this.LangDefinition.GetValue("msgError")+": "+splittxt[i], this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(this.LangDefinition.GetValue("msgError")+": "+header[i], this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return;
 					}
 					sqlTxt += column;
@@ -2076,7 +2074,7 @@ namespace PokerLogger {
 				}
 				// A comma goes after every used field except the last real one. If the last real
 				// field is skipped, e.g. "gid" in mode 1, the list ends with a trailing comma.
-				if(usedField && i<(splittxt.Length-2))
+				if(usedField && i<(header.Length-2))
 					sqlTxt += ", ";
 			}
 			sqlTxt += ") VALUES (";
@@ -2085,31 +2083,31 @@ namespace PokerLogger {
 				this.getdbConnection().connect();
 			while(tr.Peek() >= 0) {
 				text = tr.ReadLine();
-				string[] splittxt2 = text.Split("|".ToCharArray());
+				string[] values = text.Split("|".ToCharArray());
 				string sqlRow = sqlTxt;
-				for(int i=0;i<splittxt2.Length-1;i++) {
+				for(int i=0;i<values.Length-1;i++) {
 					bool usedField = false;
 					// The column name and the value are matched by position, so the header and
 					// each data row must list the same fields in the same order.
-					if(splittxt[i].CompareTo("hoursplayed")==0) {
+					if(header[i].CompareTo("hoursplayed")==0) {
 						// A single "hoursplayed" column is turned into a start and stop time, e.g.
 						// 1.5 hours becomes 90 minutes and is written as '12:00', '13:30'. The
 						// start is always fixed at noon on an arbitrary day.
-						int mins = Convert.ToInt32(Convert.ToDouble(splittxt2[i].Replace(",", "."), CultureInfo.InvariantCulture)*60);
+						int mins = Convert.ToInt32(Convert.ToDouble(values[i].Replace(",", "."), CultureInfo.InvariantCulture)*60);
 						DateTime dt = new DateTime(2000, 1, 1, 12, 0 ,0);
 						sqlRow += "'"+fixTimeFormat(dt.Hour.ToString()) + ":"+ fixTimeFormat(dt.Minute.ToString())+"', ";
 						TimeSpan ts = new TimeSpan(0, mins, 0);
 						dt = dt.Add(ts);
 						sqlRow += "'"+fixTimeFormat(dt.Hour.ToString()) + ":"+ fixTimeFormat(dt.Minute.ToString())+"'";
 						usedField = true;
-					} else if(!(mode==1 && splittxt[i].CompareTo("gid")==0)) {
+					} else if(!(mode==1 && header[i].CompareTo("gid")==0)) {
 						// Every value is written as a quoted string with ',' turned into '.', so a
 						// decimal that the export wrote in a comma-decimal culture reaches SQL with
 						// the decimal point.
-						sqlRow += "'"+EscapeSql(splittxt2[i].Replace(",", "."))+"'";
+						sqlRow += "'"+EscapeSql(values[i].Replace(",", "."))+"'";
 						usedField = true;
 					}
-					if(usedField && i<(splittxt2.Length-2))
+					if(usedField && i<(values.Length-2))
 						sqlRow += ",";
 				}
 				sqlRow += ")";
@@ -2201,21 +2199,21 @@ namespace PokerLogger {
 
 			TextReader tr = new StreamReader(ofd.FileName);
 			string text = tr.ReadLine();
-			string[] splittxt = text.Split(":".ToCharArray());
+			string[] header = text.Split(":".ToCharArray());
 			string sqlTxt = "INSERT INTO banktrans (";
-			for(int i=0;i<splittxt.Length-1;i++) {
+			for(int i=0;i<header.Length-1;i++) {
 				bool usedField = false;
-				if(!(mode==1 && splittxt[i].CompareTo("bid")==0)) {
-					string column = FindTableColumn(tableColumns, splittxt[i]);
+				if(!(mode==1 && header[i].CompareTo("bid")==0)) {
+					string column = FindTableColumn(tableColumns, header[i]);
 					if(column == null) {
 						tr.Close();
-						MessageBox.Show(this.LangDefinition.GetValue("msgError")+": "+splittxt[i], this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(this.LangDefinition.GetValue("msgError")+": "+header[i], this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return;
 					}
 					sqlTxt += column;
 					usedField = true;
 				}
-				if(usedField && i<(splittxt.Length-2))
+				if(usedField && i<(header.Length-2))
 					sqlTxt += ", ";
 			}
 			sqlTxt += ") VALUES (";
@@ -2224,15 +2222,15 @@ namespace PokerLogger {
 				this.getdbConnection().connect();
 			while(tr.Peek() >= 0) {
 				text = tr.ReadLine();
-				string[] splittxt2 = text.Split("|".ToCharArray());
+				string[] values = text.Split("|".ToCharArray());
 				string sqlRow = sqlTxt;
-				for(int i=0;i<splittxt2.Length-1;i++) {
+				for(int i=0;i<values.Length-1;i++) {
 					bool usedField = false;
-					if(!(mode==1 && splittxt[i].CompareTo("bid")==0)) {
-						sqlRow += "'"+EscapeSql(splittxt2[i].Replace(",", "."))+"'";
+					if(!(mode==1 && header[i].CompareTo("bid")==0)) {
+						sqlRow += "'"+EscapeSql(values[i].Replace(",", "."))+"'";
 						usedField = true;
 					}
-					if(usedField && i<(splittxt2.Length-2))
+					if(usedField && i<(values.Length-2))
 						sqlRow += ",";
 				}
 				sqlRow += ")";
@@ -2266,19 +2264,19 @@ namespace PokerLogger {
 
 			TextReader tr = new StreamReader(ofd.FileName);
 			string text = tr.ReadLine();
-			string[] splittxt = text.Split(":".ToCharArray());
+			string[] header = text.Split(":".ToCharArray());
 			string sqlTxt = "INSERT INTO clients (";
 			int ignored = 0;
 			int i;
-			for(i=0;i<splittxt.Length-1;i++) {
-				string column = FindTableColumn(tableColumns, splittxt[i]);
+			for(i=0;i<header.Length-1;i++) {
+				string column = FindTableColumn(tableColumns, header[i]);
 				if(column == null) {
 					tr.Close();
-					MessageBox.Show(this.LangDefinition.GetValue("msgError")+": "+splittxt[i], this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(this.LangDefinition.GetValue("msgError")+": "+header[i], this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;
 				}
 				sqlTxt += column;
-				if(i<(splittxt.Length-2))
+				if(i<(header.Length-2))
 					sqlTxt += ", ";
 			}
 			sqlTxt += ") VALUES (";
@@ -2287,14 +2285,14 @@ namespace PokerLogger {
 				this.getdbConnection().connect();
 			while(tr.Peek() >= 0) {
 				text = tr.ReadLine();
-				string[] splittxt2 = text.Split("|".ToCharArray());
+				string[] values = text.Split("|".ToCharArray());
 				string sqlRow = sqlTxt;
 				bool ignoreRow = false;
-				for(i=0;i<splittxt2.Length-1 && !ignoreRow;i++) {
+				for(i=0;i<values.Length-1 && !ignoreRow;i++) {
 					// A client whose name already exists is skipped and counted, so the same
 					// client is not imported twice.
-					if(splittxt[i].CompareTo("name")==0) {
-						string query = "SELECT cid FROM clients WHERE name = '"+EscapeSql(splittxt2[i])+"'";
+					if(header[i].CompareTo("name")==0) {
+						string query = "SELECT cid FROM clients WHERE name = '"+EscapeSql(values[i])+"'";
 						IDataReader idr = this.getdbConnection().executeSelectQuery(query);
 						if(idr.Read()) {
 							ignoreRow = true;
@@ -2302,8 +2300,8 @@ namespace PokerLogger {
 						}
 						idr.Close();
 					}
-					sqlRow += "'"+EscapeSql(splittxt2[i])+"'";
-					if(i<(splittxt2.Length-2))
+					sqlRow += "'"+EscapeSql(values[i])+"'";
+					if(i<(values.Length-2))
 						sqlRow += ",";
 				}
 				if(!ignoreRow) {
@@ -2326,12 +2324,12 @@ namespace PokerLogger {
 							idr.Close();
 							newId++;
 							char[] delimiters = "(".ToCharArray();
-							// Splits into at most three parts at '(' so that tmp[2] holds the
+							// Splits into at most three parts at '(' so that parts[2] holds the
 							// value list and the first value, the old cid, can be replaced.
-							string[] tmp = sqlRow.Split(delimiters, 3);
+							string[] parts = sqlRow.Split(delimiters, 3);
 							delimiters = ",".ToCharArray();
-							string[] theRest = tmp[2].Split(delimiters);
-							sqlRow = tmp[0]+"("+tmp[1]+"(";
+							string[] theRest = parts[2].Split(delimiters);
+							sqlRow = parts[0]+"("+parts[1]+"(";
 							sqlRow += "'"+newId.ToString()+"',";
 							for(i=1;i<theRest.Length;i++) {
 								sqlRow += theRest[i];
@@ -2349,11 +2347,11 @@ namespace PokerLogger {
 					}
 				}
 			}
-			string temp = "Importering klar!";
+			string message = "Importering klar!";
 			if(ignored > 0) {
-				temp += "\r\n"+ignored+" "+this.LangDefinition.GetValue("msgImportIgnored");
+				message += "\r\n"+ignored+" "+this.LangDefinition.GetValue("msgImportIgnored");
 			}
-			MessageBox.Show(temp, this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(message, this.LangDefinition.GetValue("miImport"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 			this.getdbConnection().update(this.getdbConnection());
 			tr.Close();
 		}

@@ -100,7 +100,7 @@ namespace PokerLogger {
 				frm.disableButtons();
 				return;
 			}
-			frm.sb1.Text = frm.LangDefinition.GetValue("sbarConnected");
+			frm.sbConnection.Text = frm.LangDefinition.GetValue("sbarConnected");
 			frm.miConnect.Text = frm.LangDefinition.GetValue("miDisconnect");
 			frm.enableButtons();
 			frm.setStartTimTimeout(TIMEOUT);
@@ -120,7 +120,7 @@ namespace PokerLogger {
 			if(dbConnection != null)
 				dbConnection.Close();
 			frm.stopTimTimeout();
-			frm.sb1.Text = frm.LangDefinition.GetValue("sbarDisconnected");
+			frm.sbConnection.Text = frm.LangDefinition.GetValue("sbarDisconnected");
 			frm.miConnect.Text = frm.LangDefinition.GetValue("miConnect");
 		}
 

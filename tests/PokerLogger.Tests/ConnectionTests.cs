@@ -21,7 +21,7 @@ namespace PokerLogger.Tests {
 			Priv.Get<TextBox>(settings, "txtMySQLPassword").Text = "poker";
 			Assert.Empty(Dialogs.Answer(() => Priv.Call(settings, "butOK_Click")));
 
-			Assert.Equal("Connected", main.sb1.Text);
+			Assert.Equal("Connected", main.sbConnection.Text);
 			Assert.Equal("Disconnect", main.miConnect.Text);
 			Assert.True(Priv.Get<Button>(main, "butBankTrans").Enabled);
 			Assert.Equal("2", main.statusBar.Panels[2].Text);
@@ -31,14 +31,14 @@ namespace PokerLogger.Tests {
 
 			// File > Connect toggles the connection.
 			Priv.Call(main, "miConnect_Click");
-			Assert.Equal("Disconnected", main.sb1.Text);
+			Assert.Equal("Disconnected", main.sbConnection.Text);
 			Assert.Equal("Connect", main.miConnect.Text);
 			Priv.Call(main, "miConnect_Click");
-			Assert.Equal("Connected", main.sb1.Text);
+			Assert.Equal("Connected", main.sbConnection.Text);
 
 			main = Db.Start();
 			Assert.True(main.getdbConnection().isConnected());
-			Assert.Equal("Connected", main.sb1.Text);
+			Assert.Equal("Connected", main.sbConnection.Text);
 		}
 
 		[Fact]
@@ -49,12 +49,12 @@ namespace PokerLogger.Tests {
 
 			Priv.Call(main, "timTimeout_Tick");
 			Assert.False(main.getdbConnection().isConnected());
-			Assert.Equal("Disconnected", main.sb1.Text);
+			Assert.Equal("Disconnected", main.sbConnection.Text);
 			Assert.True(Priv.Get<Button>(main, "butBankTrans").Enabled);
 
 			main.getdbConnection().executeSelectQuery("SELECT cid FROM clients").Close();
 			Assert.True(main.getdbConnection().isConnected());
-			Assert.Equal("Connected", main.sb1.Text);
+			Assert.Equal("Connected", main.sbConnection.Text);
 		}
 
 		[Fact]
@@ -67,7 +67,7 @@ namespace PokerLogger.Tests {
 			Assert.StartsWith("Error: ", messages.Single());
 			Assert.Contains("Access denied for user 'poker'@'localhost'", messages.Single());
 			Assert.False(main.getdbConnection().isConnected());
-			Assert.Equal("Disconnected", main.sb1.Text);
+			Assert.Equal("Disconnected", main.sbConnection.Text);
 			Assert.False(Priv.Get<Button>(main, "butBankTrans").Enabled);
 		}
 	}

@@ -17,7 +17,7 @@ namespace PokerLogger.Tests {
 
 			Assert.Equal(new[] { "No database interface chosen.\r\nGo to Settings > Connection and correct this." }, messages);
 			Assert.True(Directory.Exists(Db.LangFolder));
-			Assert.Equal("Disconnected", main.sb1.Text);
+			Assert.Equal("Disconnected", main.sbConnection.Text);
 			Assert.Equal("File", main.mainMenu.MenuItems[0].Text);
 			Assert.Equal("Statistics", Priv.Get<GroupBox>(main, "gbStatistics").Text);
 			Assert.Equal("Profit:", Priv.Get<Label>(main, "lblTitProfit").Text);

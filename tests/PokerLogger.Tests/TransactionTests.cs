@@ -74,7 +74,7 @@ namespace PokerLogger.Tests {
 			DateTime day = new DateTime(2026, 3, 4);
 
 			main.cmbBankClient.Text = "Alice";
-			Priv.Get<DateTimePicker>(main, "dateTimePicker1").Value = day;
+			Priv.Get<DateTimePicker>(main, "dtpBank").Value = day;
 			Priv.Get<TextBox>(main, "txtValue").Text = "12.5";
 			Priv.Get<TextBox>(main, "txtRate").Text = "1";
 			Assert.Equal(new[] { "Transaction OK!" }, Dialogs.Answer(() => Priv.Call(main, "butBankTrans_Click")));
@@ -82,7 +82,7 @@ namespace PokerLogger.Tests {
 			Assert.Equal(day, Db.Scalar("SELECT datestamp FROM banktrans"));
 
 			main.cmbGameClient.Text = "1: Alice";
-			Priv.Get<DateTimePicker>(main, "dateTimePicker2").Value = day;
+			Priv.Get<DateTimePicker>(main, "dtpGame").Value = day;
 			Priv.Get<TextBox>(main, "txtChipValue").Text = "100.5";
 			Priv.Get<TextBox>(main, "txtEndValue").Text = "90";
 			Priv.Get<TextBox>(main, "txtSmallBlind").Text = "0.5";
