@@ -624,9 +624,9 @@ namespace PokerLogger
 			cmbBankType.Items.Clear();
 			// Deposit must be added before withdraw because the stored bank type is used as the
 			// index into this combo.
-			cmbBankType.Items.Add((object)frmParent.LangDefinition.GetValue("cmbDeposit"));
+			cmbBankType.Items.Add(frmParent.LangDefinition.GetValue("cmbDeposit"));
 			cmbBankType.Text = frmParent.LangDefinition.GetValue("cmbDeposit");
-			cmbBankType.Items.Add((object)frmParent.LangDefinition.GetValue("cmbWithdraw"));
+			cmbBankType.Items.Add(frmParent.LangDefinition.GetValue("cmbWithdraw"));
 
 			// Update labels
 			lblBankClient.Text = frmParent.LangDefinition.GetValue("lblBankClient")+":";
@@ -670,21 +670,20 @@ namespace PokerLogger
 		/// </summary>
 		private void HistoryForm_Load(object sender, System.EventArgs e) {
 			// Get clients
-			IDataReader rs = null;
-			rs = frmParent.getdbConnection().executeSelectQuery("SELECT * FROM clients");
+			IDataReader rs = frmParent.getdbConnection().executeSelectQuery("SELECT * FROM clients");
 			bool first = true;
 			cmbBankClient.Items.Clear();
 			cmbGameClient.Items.Clear();
 			while (rs.Read())
 			{
 				int id = rs.GetInt32(0);
-				string value = rs.GetString(1);
+				string name = rs.GetString(1);
 				if (first) {
-					cmbBankClient.Text = id.ToString() + ": " + value;
-					cmbGameClient.Text = id.ToString() + ": " + value;
+					cmbBankClient.Text = id.ToString() + ": " + name;
+					cmbGameClient.Text = id.ToString() + ": " + name;
 				}
-				cmbBankClient.Items.Add(id.ToString() + ": " + value);
-				cmbGameClient.Items.Add(id.ToString() + ": " + value);
+				cmbBankClient.Items.Add(id.ToString() + ": " + name);
+				cmbGameClient.Items.Add(id.ToString() + ": " + name);
 				first = false;
 			}
 			rs.Close();
@@ -1032,10 +1031,10 @@ namespace PokerLogger
 				if (listBoxHistory.SelectedIndex == -1) return;
 				strId = listBoxHistory.SelectedItem.ToString().Substring (listBoxHistory.SelectedItem.ToString().IndexOf("ID: ")+4);
 
-				string strClients = txtClientsName.Text.Replace("'", "''");
+				string strName = txtClientsName.Text.Replace("'", "''");
 
 				if (!frmParent.getdbConnection().isConnected()) frmParent.getdbConnection().connect();
-				string strSQL = "UPDATE clients SET name = '"+strClients+"' WHERE cid = " + strId;
+				string strSQL = "UPDATE clients SET name = '"+strName+"' WHERE cid = " + strId;
 				try {
 					frmParent.getdbConnection().executeQuery(strSQL);
 				} catch (Exception ex) {
@@ -1085,11 +1084,11 @@ namespace PokerLogger
 				// The dialog result is compared by its enum name, such as "Cancel", "No" or "Yes".
 				if (drChoice.ToString().CompareTo("Cancel") == 0) return;
 				if (drChoice.ToString().CompareTo("No") == 0) {		// Remove checked ones
-					DialogResult drGameTrans = MessageBox.Show("Vill du verkligen ta bort transaktionerna?", "Historik", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-					if (drGameTrans.ToString().CompareTo("Yes") == 0) {
+					DialogResult drConfirm = MessageBox.Show("Vill du verkligen ta bort transaktionerna?", "Historik", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+					if (drConfirm.ToString().CompareTo("Yes") == 0) {
 						int deleted = 0;
-						foreach(Object ExportObj in listBoxHistory.CheckedItems) {
-							description = ExportObj.ToString();
+						foreach(Object checkedItem in listBoxHistory.CheckedItems) {
+							description = checkedItem.ToString();
 							id = description.Substring(description.IndexOf("ID: ")+4);
 							string sql = "DELETE FROM "+ table +" WHERE " + field + " = "+id;
 							// A delete counts as done only when exactly one row was affected. Any
@@ -1105,8 +1104,8 @@ namespace PokerLogger
 			}
 			if (drChoice.ToString().CompareTo("Yes") == 0) {		// Remove active one
 				id = listBoxHistory.SelectedItem.ToString().Substring (listBoxHistory.SelectedItem.ToString().IndexOf("ID: ")+4);
-				DialogResult drGameTrans = MessageBox.Show("Vill du verkligen ta bort transaktionen?\r\nTransaktionsid "+id, "Historik", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-				if (drGameTrans.ToString().CompareTo("Yes") == 0) {
+				DialogResult drConfirm = MessageBox.Show("Vill du verkligen ta bort transaktionen?\r\nTransaktionsid "+id, "Historik", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+				if (drConfirm.ToString().CompareTo("Yes") == 0) {
 					string sql = "DELETE FROM "+ table +" WHERE " + field + " = "+id;
 					if (frmParent.getdbConnection().executeQuery(sql)==1) MessageBox.Show("Transaktionen tog bort!", "Historik", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					else MessageBox.Show("Transaktionen kunde inte tas bort!", "Historik", MessageBoxButtons.OK, MessageBoxIcon.Error);
