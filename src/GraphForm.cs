@@ -120,9 +120,7 @@ namespace PokerLogger {
 			// Creates the query.
 			IDataReader dr = frmParent.getdbConnection().executeSelectQuery(strSQLString);
 			// Init a point list.
-			PointPairList list1 = new PointPairList();
-			// Init row counter.
-			int i = 0;
+			PointPairList points = new PointPairList();
 			// Init base value for chipcount.
 			double baseValue = 0;
 			// Iterator for starting value.
@@ -140,13 +138,11 @@ namespace PokerLogger {
 				// Calculates x value.
 				double xVal = new XDate( dat );
 				// Creates a value 6 hours before the earliest.
-				if ( first == true ) list1.Add( new XDate( dat.Subtract(new TimeSpan(0,6,0,0,0) ) ), 0 );
+				if ( first == true ) points.Add( new XDate( dat.Subtract(new TimeSpan(0,6,0,0,0) ) ), 0 );
 				// No longer on first row. Not the first time we made calculations.
 				first = false;
 				// Add the point to the list.
-				list1.Add( xVal, yVal );
-				// Increase row counter.
-				i++;
+				points.Add( xVal, yVal );
 				// Saves last nfo.
 				baseValue = yVal;
 			}
@@ -168,7 +164,7 @@ namespace PokerLogger {
 			// Use date on x-axis.
 			z1.GraphPane.XAxis.Type = AxisType.Date;
 			// Creates the list on the graph.
-			LineItem myCurve = z1.GraphPane.AddCurve("", list1, Color.FromArgb(200, 55, 135), SymbolType.Default);
+			LineItem myCurve = z1.GraphPane.AddCurve("", points, Color.FromArgb(200, 55, 135), SymbolType.Default);
 			// Sets line width between the dots.
 			myCurve.Line.Width = 1.6F;
 			//Sets grid x.
