@@ -924,9 +924,8 @@ namespace PokerLogger
 
 		private void txtObjTranslation_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// Character 9 is TAB. AcceptsTab on the text box lets TAB reach this handler instead
-			// of moving focus.
-			if(e.KeyChar == 9) // TAB
+			// AcceptsTab on the text box lets TAB reach this handler instead of moving focus.
+			if(e.KeyChar == '\t')
 			{
 				// Marking the key as handled keeps the tab out of the text box on Windows; under Mono
 				// it is already in Text here.
@@ -936,8 +935,7 @@ namespace PokerLogger
 					// The typed text, without tab characters, is stored in the translation column
 					// before the selection moves.
 					lwTranslations.SelectedItems[0].SubItems[2].Text = txtObjTranslation.Text.Replace("\t", "");
-					ListView.SelectedIndexCollection indexCol = lwTranslations.SelectedIndices;
-					int index = indexCol[0];
+					int index = lwTranslations.SelectedIndices[0];
 					index += 1;
 					// Selecting the next row fires SelectedIndexChanged, which loads that row's
 					// translation into the text box. Because MultiSelect is off, the previous row
