@@ -431,11 +431,11 @@ namespace PokerLogger {
 					db.Open();
 					db.Close();
 				}
-				catch (Exception execpTest) {
+				catch (Exception exc) {
 					// Connection failed.
-					if (execpTest.Message.IndexOf("Access denied") != -1) {
+					if (exc.Message.IndexOf("Access denied") != -1) {
 						// Database was found.
-						if (execpTest.Message.IndexOf("to database") != -1) {
+						if (exc.Message.IndexOf("to database") != -1) {
 							// Access denied to database.
 							MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrDBAccessDenied") + " " + txtMySQLUsername.Text + ".", frmParent.LangDefinition.GetValue("miConnection"), MessageBoxButtons.OK,MessageBoxIcon.Error);
 							// Each failure branch returns, so the success message after the catch
@@ -448,7 +448,7 @@ namespace PokerLogger {
 							return;
 						}
 					}
-					else if (execpTest.Message.IndexOf("Unknown MySQL server host") != -1) {
+					else if (exc.Message.IndexOf("Unknown MySQL server host") != -1) {
 						// Server name incorrect.
 						MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrDBConnectServer") + " " + txtMySQLServer.Text + ".", frmParent.LangDefinition.GetValue("miConnection"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						// Errors are told apart only by English substrings of the driver's
@@ -460,7 +460,7 @@ namespace PokerLogger {
 					}
 					else {
 						// Unknown error.
-						MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrUnknown") + ":\r\n" + execpTest.Message, frmParent.LangDefinition.GetValue("miConnection"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(frmParent.LangDefinition.GetValue("msgErrUnknown") + ":\r\n" + exc.Message, frmParent.LangDefinition.GetValue("miConnection"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 						// Unmatched errors show the driver's own message after the localized
 						// prefix.
 						return;
@@ -484,9 +484,9 @@ namespace PokerLogger {
 					// Everything OK.
 					MessageBox.Show(frmParent.LangDefinition.GetValue("msgDBOK"), frmParent.LangDefinition.GetValue("miConnection"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
-				catch (Exception execpTest) {
+				catch (Exception exc) {
 					// Unknown error.
-					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": " + execpTest.Message, frmParent.LangDefinition.GetValue("miConnection"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(frmParent.LangDefinition.GetValue("msgError") + ": " + exc.Message, frmParent.LangDefinition.GetValue("miConnection"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}
